@@ -4,11 +4,9 @@ using System.Runtime.CompilerServices;
 
 public class InventoryGui
 {
-    public Container m_currentContainer;
-
     // Not inlined, so the plugin's postfix always takes.
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void Show(Container container, int activeGroup) { m_currentContainer = container; }
+    public void Show(Container container, int activeGroup) { }
 }
 
 public class Container
@@ -42,7 +40,6 @@ public class ItemDrop
         public class SharedData
         {
             public string m_name;
-            public ItemType m_itemType;
         }
 
         public enum ItemType { Material, Consumable }
